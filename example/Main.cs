@@ -43,6 +43,7 @@ public static class Game
             Make(0).AddComponent<Limiter_FPS>();
         });
         SceneManager.LoadScene("Game");
+        Engine.Frame();
     }
 
     // A line is one frame, or N frames where it holds a number N; its words act on the first.
@@ -54,8 +55,8 @@ public static class Game
             if (int.TryParse(word, out int number)) frames = number;
         if (words.Contains("space")) Input.keyDown = KeyCode.Space;
         if (words.Contains("click")) Input.buttonDown = 0;
-        if (words.Contains("coin")) Player?.SendMessage("OnTriggerEnter2D", Make(0, "Coin").AddComponent<CircleCollider2D>());
-        if (words.Contains("pipe")) Player?.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = Make(0, "Pipe") });
+        if (words.Contains("coin")) Player.SendMessage("OnTriggerEnter2D", Make(0, "Coin").AddComponent<CircleCollider2D>());
+        if (words.Contains("pipe")) Player.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = Make(0, "Pipe") });
         for (int i = 0; i < frames; i++) Engine.Frame();
         var player = Player.transform;
         return $"score {Score.text} fase {Controller.GetFase()} player {Show(player.position)} scale {player.localScale.x}"

@@ -10,7 +10,6 @@ public class GameTests
     {
         Application.targetFrameRate = -1;
         Load();
-        Run("1");
     }
 
     static Escenario[] Obstacles => Component.FindObjectsOfType<Escenario>();
