@@ -92,8 +92,8 @@ public class Player : MonoBehaviour
     public void AddFase()
     {   
         fase++;
-        // Reaching phase 3 rescales at once instead of waiting for the timer.
-        if(fase == 3)
+        // Reaching phase 2 or 3 rescales at once instead of waiting for the timer.
+        if((fase == 2) || (fase == 3))
         {
         UpdateScale();
         }

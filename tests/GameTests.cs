@@ -58,6 +58,7 @@ public class GameTests
         Assert.Equal(1, Game.Controller.GetFase());
         Run("31");
         Assert.Equal(2, Game.Controller.GetFase());
+        Assert.Equal(2, Bird.localScale.x);
         // The first coin's obstacle comes now, from list 1, whose obstacles move by 0.1.
         Run("20");
         var newest = Obstacles.Last().transform;
@@ -66,6 +67,7 @@ public class GameTests
         Assert.Equal(x - 0.1f, newest.position.x, 4);
         TwentyCoinsAndASecond();
         Assert.Equal(3, Game.Controller.GetFase());
+        Assert.Equal(8, Bird.localScale.x);
     }
 
     [Fact]
