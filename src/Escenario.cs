@@ -27,8 +27,8 @@ public class Escenario : MonoBehaviour
 
            
         }
-        // After 15 seconds of phase 3, speed grows and lifetime shrinks by 0.005 every frame.
-        if(Timer >= 15.0f){
+        // After 1.5 s of its life in phase 3, speed grows and lifetime shrinks by 0.005 every frame.
+        if(Timer >= 1.5f){
            Speed = Speed + 0.005f;
            TimeDestruction = TimeDestruction - 0.005f;
            

@@ -68,6 +68,12 @@ public class GameTests
         TwentyCoinsAndASecond();
         Assert.Equal(3, Game.Controller.GetFase());
         Assert.Equal(8, Bird.localScale.x);
+        Run("20");
+        newest = Obstacles.Last().transform;
+        Run("200");
+        x = newest.position.x;
+        Run("1");
+        Assert.True(x - newest.position.x > 0.2f);
     }
 
     [Fact]
