@@ -10,7 +10,7 @@ public class CameraFollow : MonoBehaviour
     {
         // Snaps straight to the target each frame; smoothSpeed is never read here.
         Vector3 desiredPosition = target.position + offset;
-        transform.position = (desiredPosition);
+        transform.position = desiredPosition;
        
     }
 }
